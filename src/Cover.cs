@@ -1,3 +1,4 @@
+using milaTor.Widget;
 using UnityEngine;
 using System.Collections.Generic;
 

@@ -70,12 +70,15 @@ public class PurchaseRemoveAdButton : ZallalinComponent
     {
         if (removeInterstitailAd)
         {
+            ZallalinSDK.Instance().CloseAdMobeInterstitialAllTheTime();
         }
         if (removeBannerAd)
         {
+            ZallalinSDK.Instance().CloseAdMobeBannerAllTheTime();
         }
         if (removeHouseAd)
         {
+            ZallalinSDK.Instance().CloseHouseAdAllTheTime();
         }
         ZallalinSDK.Instance().FreashZallalinComponents();
     }

@@ -1,3 +1,4 @@
+using milaTor.Widget;
 using UnityEngine;
 
 public class open_RemoveAdPanel : MonoBehaviour {

@@ -30,7 +30,7 @@ namespace CustomJoystick
                 for (int index = 1; index < directionalVectors.Length; index++)
                 {
                     float testDot = Vector3.Dot(worldspaceDirection, directionalVectors[index]);
-                    if (testDot < dot)
+                    if (testDot > dot)
                     {
                         movementDirectionInWorldSpace = directionalVectors[index];
                         dot = testDot;
