@@ -32,7 +32,7 @@ public class OiShowlPanel : MonoBehaviour {
 		pesentText.text =  ((int)OilAdder.GetSington().OilPesent()).ToString() + "%";
 		// Fill amount needs 0 to 1; OilPesent is a percentage.
 		pesentImage.fillAmount = OilAdder.GetSington().OilPesent()/100f;
-		if (pesentImage.fillAmount <= 0.05 && wainning!=null) {
+		if (pesentImage.fillAmount <= 0.05f && wainning!=null) {
 			wainning.gameObject.SetActive (true);
 			// While fuel stays at or below 5%, vibrate and alarm every 2 seconds; the countdown
 			// keeps its value after fuel recovers.
