@@ -1,4 +1,3 @@
-using System.Linq;
 using GameDataEditor;
 using milaTor.Widget;
 using UnityEngine;
@@ -153,6 +152,17 @@ public class RewardTipTests : SceneTest
         Near(new Vector3(5, 5, 0), copy.transform.position, 0.1f);
         Host.Run(0.2f);
         Assert.True(tip == null);
+    }
+
+    [Fact]
+    public void AWidgetPlacedInASceneIsStackedUntilPopped()
+    {
+        var widget = Add<Widget>("Placed");
+        Assert.Same(widget, wSingleton<WidgetManager>.Instance.GetWidget(WidgetName.RemoveAdTipPanel));
+        wSingleton<WidgetManager>.Instance.Pop();
+        Host.Frame();
+        Assert.True(widget == null);
+        Assert.Null(wSingleton<WidgetManager>.Instance.GetWidget(WidgetName.RemoveAdTipPanel));
     }
 
     [Fact]
