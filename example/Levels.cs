@@ -7,7 +7,8 @@ using UnityEngine.UI;
 
 public static class Levels
 {
-    public static readonly string[] MenuTweens = { "FreeMode", "ShowPlayButton", "FreeModePanel", "SettingSocial", "ModelPanel" };
+    public static readonly string[] MenuTweens = { "FreeMode", "ShowPlayButton" };
+    public static readonly string[] MenuPanels = { "FreeModePanel", "SettingSocial", "ModelPanel" };
 
     public static void AddAll()
     {
@@ -62,7 +63,16 @@ public static class Levels
         cover.careerButton = Make("Career", canvas.transform, typeof(Button));
         cover.describleText = Make("Describe", canvas.transform, typeof(Text)).GetComponent<Text>();
         cover.freeModeFriceText = Make("Price", canvas.transform, typeof(Text)).GetComponent<Text>();
+        cover.nomalFreeModeButton = Make("FreeModeButton", canvas.transform, typeof(Button));
+        cover.lockFressModeButton = Make("LockFreeModeButton", canvas.transform, typeof(Button));
         foreach (var name in MenuTweens) MakeTween(name, canvas.transform);
+        foreach (var name in MenuPanels)
+        {
+            // Saved hidden: the menu shows these only on its own calls.
+            var panel = MakeTween(name, canvas.transform);
+            panel.isHide = true;
+            panel.GetComponent<CanvasGroup>().alpha = 0;
+        }
         var coins = Make("Coins", canvas.transform, typeof(Text), typeof(Coins)).GetComponent<Coins>();
         coins.text = coins.GetComponent<Text>();
     }

@@ -92,6 +92,8 @@ public class Cover : ZallalinComponent {
     public void SetFreeModeButton()
     {
         bool show = !ModeInfo.GetSington().UnlockFreeMode();
+        lockFressModeButton.SetActive(show);
+        nomalFreeModeButton.SetActive(!show);
         freeModeFriceText.text = freeModePrice.ToString();
     }
     public void ToggleSocial()

@@ -59,6 +59,7 @@ public class CoverTests : SceneTest
         Assert.Equal("Unlock Free Run Mode Now?", cover.describleText.text);
         Assert.True(Tween("FreeMode").isShow);
         Assert.True(Tween("ShowPlayButton").isHide);
+        Assert.All(Levels.MenuPanels, name => Assert.False(Tween(name).rootTarget.activeSelf));
     }
 
     [Fact]
@@ -126,10 +127,15 @@ public class CoverTests : SceneTest
     [Fact]
     public void PanelsAndPriceFollowTheirCalls()
     {
+        cover.SetFreeModeButton();
+        Assert.True(cover.lockFressModeButton.activeSelf);
+        Assert.False(cover.nomalFreeModeButton.activeSelf);
+        Assert.Equal("$3.99", cover.freeModeFriceText.text);
         cover.UnlockFreeMode();
         Assert.Equal("Free Run Mode Unlocked", cover.describleText.text);
         cover.SetFreeModeButton();
-        Assert.Equal("$3.99", cover.freeModeFriceText.text);
+        Assert.False(cover.lockFressModeButton.activeSelf);
+        Assert.True(cover.nomalFreeModeButton.activeSelf);
         cover.ToggleSocial();
         Assert.True(Tween("SettingSocial").isShow);
         cover.ToggleSocial();
