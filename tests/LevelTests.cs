@@ -165,6 +165,39 @@ public class ConveyorTests : ConveyorLevel
     }
 }
 
+public class LaterConveyorTests : SceneTest
+{
+    [Fact]
+    public void AConveyorItsMissionTurnsOffStartsOnlyOnceTheMissionStarts()
+    {
+        GetStoneArea2 stones = null;
+        TransmissionControl conveyor = null;
+        Host.Build(() =>
+        {
+            var rule = Add<CarParkGameRule>("Rule");
+            stones = Add<GetStoneArea2>("StoneMission");
+            stones.stoneTrigger = Obj("StoneTrigger");
+            stones.cube = Obj("StoneCube");
+            conveyor = Add<TransmissionControl>("Conveyor");
+            conveyor.transmissionCamera = Obj("ConveyorCamera");
+            conveyor.belt = new Material();
+            var transmission = Add<Transmission>("TransmissionMission");
+            transmission.camera = Obj("MissionCamera");
+            transmission.transmission = conveyor.gameObject;
+            transmission.StoneNum = 3;
+            conveyor.m_Transmission = transmission;
+            rule.missions = new MissionNode[] { stones, transmission };
+        });
+        Host.Run(0.2f);
+        Assert.True(conveyor.transmissionCamera.activeSelf);
+        Assert.Equal(10, conveyor.goodsCount);
+        stones.Next();
+        Host.Run(0.2f);
+        Assert.False(conveyor.transmissionCamera.activeSelf);
+        Assert.Equal(3, conveyor.goodsCount);
+    }
+}
+
 public class MissionTests : SceneTest
 {
     CarParkGameRule rule;

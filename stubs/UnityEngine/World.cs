@@ -117,6 +117,8 @@ namespace UnityEngine
         {
             foreach (var mb in Live().Where(m => !m.started))
             {
+                // An earlier Start of this pass may have turned it off: it starts once live again.
+                if (!mb.live) continue;
                 mb.started = true;
                 Call(mb, "Start");
             }
