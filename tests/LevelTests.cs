@@ -23,7 +23,7 @@ public class ConveyorLevel : SceneTest
     protected GoodTriger cargo;
     protected BoxCollider carTrigger;
 
-    protected ConveyorLevel()
+    protected ConveyorLevel(bool conveyorLast = false)
     {
         Host.Build(() =>
         {
@@ -49,14 +49,14 @@ public class ConveyorLevel : SceneTest
             Obj("Fade", null, typeof(Image), typeof(FadeEffect)).GetComponent<Image>().color = Color.clear;
             transmission = Add<Transmission>("TransmissionMission");
             transmission.camera = Obj("MissionCamera");
-            transmission.transmission = Obj("Belt");
+            transmission.transmission = conveyorLast ? conveyor.gameObject : Obj("Belt");
             transmission.Loadtime = 0.2f;
             transmission.StoneNum = 3;
             conveyor.m_Transmission = transmission;
             stones = Add<GetStoneArea2>("StoneMission");
             stones.stoneTrigger = Obj("StoneTrigger");
             stones.cube = Obj("StoneCube");
-            rule.missions = new MissionNode[] { transmission, stones };
+            rule.missions = conveyorLast ? new MissionNode[] { stones, transmission } : new MissionNode[] { transmission, stones };
         });
         Host.Frame();
     }
@@ -165,33 +165,18 @@ public class ConveyorTests : ConveyorLevel
     }
 }
 
-public class LaterConveyorTests : SceneTest
+/// <summary>The same level with the conveyor itself as the second mission's object.</summary>
+public class LaterConveyorTests : ConveyorLevel
 {
+    public LaterConveyorTests() : base(true) { }
+
     [Fact]
     public void AConveyorItsMissionTurnsOffStartsOnlyOnceTheMissionStarts()
     {
-        GetStoneArea2 stones = null;
-        TransmissionControl conveyor = null;
-        Host.Build(() =>
-        {
-            var rule = Add<CarParkGameRule>("Rule");
-            stones = Add<GetStoneArea2>("StoneMission");
-            stones.stoneTrigger = Obj("StoneTrigger");
-            stones.cube = Obj("StoneCube");
-            conveyor = Add<TransmissionControl>("Conveyor");
-            conveyor.transmissionCamera = Obj("ConveyorCamera");
-            conveyor.belt = new Material();
-            var transmission = Add<Transmission>("TransmissionMission");
-            transmission.camera = Obj("MissionCamera");
-            transmission.transmission = conveyor.gameObject;
-            transmission.StoneNum = 3;
-            conveyor.m_Transmission = transmission;
-            rule.missions = new MissionNode[] { stones, transmission };
-        });
         Host.Run(0.2f);
         Assert.True(conveyor.transmissionCamera.activeSelf);
         Assert.Equal(10, conveyor.goodsCount);
-        stones.Next();
+        stones.MissionComplete();
         Host.Run(0.2f);
         Assert.False(conveyor.transmissionCamera.activeSelf);
         Assert.Equal(3, conveyor.goodsCount);
