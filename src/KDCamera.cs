@@ -24,7 +24,7 @@ public class KDCamera : MonoBehaviour {
     }
     void OnTriggerExit(Collider other)
     {
-        if (other.transform.root.gameObject.name == CarParkGameRule.single.nowcar.name)
+        if (CarParkGameRule.single.nowcar != null && other.transform.root.gameObject.name == CarParkGameRule.single.nowcar.name)
         {
             CarParkGameRule.single.nowCameraIndex = 0;
             CarParkGameRule.single.SetCameraView(0);
@@ -32,7 +32,7 @@ public class KDCamera : MonoBehaviour {
             {
                 rain.gameObject.SetActive(true);
             }
-            
+            israinweather = false;
         }
         // Re-armed on any exit, including exits by colliders other than the current car.
         CarParkGameRule.single.cankdCamera = true;

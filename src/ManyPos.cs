@@ -72,7 +72,8 @@ public class ManyPos : MonoBehaviour
             this.transmissionRotation = this.transmission.transform.localEulerAngles;
         }
         //垃圾车初始化
-        this.carstarPositionObject = GameObject.Find("CarPositionCube");
+        // Load deactivates the cube, and Find skips inactive objects, so the stored one is kept.
+        this.carstarPositionObject = GameObject.Find("CarPositionCube") ?? this.carstarPositionObject;
         // The car and the stock heap are saved in world space, while the park points and the
         // conveyor are saved in local space. Load restores each in the same space.
         this.carPos = this.carstarPositionObject.transform.position;
@@ -102,7 +103,7 @@ public class ManyPos : MonoBehaviour
     [ContextMenu("LoadPositionsInfo")]
     public void Load()
     {
-        this.carstarPositionObject = GameObject.Find("CarPositionCube");
+        this.carstarPositionObject = GameObject.Find("CarPositionCube") ?? this.carstarPositionObject;
         // The cube is deactivated and then used only as a stored marker for the car's start pose.
         this.carstarPositionObject.SetActive(false);
         this.carstarPositionObject.transform.position = this.carPos;
@@ -141,9 +142,9 @@ public class ManyPos : MonoBehaviour
         }
 
         // StartPointStockHeap
-        this.startPointStockHeap = FindObjectOfType<StartPointStockHeap>();
-        // The same zero rule applies to the heap. The heap must exist, because the find result is
-        // used without a check.
+        this.startPointStockHeap = FindObjectOfType<StartPointStockHeap>() ?? this.startPointStockHeap;
+        // The same zero rule applies to the heap. The heap must exist, or be the one an earlier
+        // Load hid, because the result is used without a check.
         if (this.startPointStockHeapPos == Vector3.zero)
         {
             // not in level. hide it

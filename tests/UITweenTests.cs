@@ -189,6 +189,22 @@ public class UITweenTests : SceneTest
     }
 
     [Fact]
+    public void ASnapByNameThatTurnsARootOffStillReachesTheNextTween()
+    {
+        var a = Make(Kind.uiScale);
+        var b = Make(Kind.uiScale);
+        a.rootTarget = a.gameObject;
+        b.rootTarget = b.gameObject;
+        UITween.SetTweenHide("Panel");
+        Near(Hidden, Value(b));
+        a.gameObject.SetActive(true);
+        b.gameObject.SetActive(true);
+        UITween.SetTweenShow("Panel");
+        Near(Start, Value(b));
+        Assert.False(a.gameObject.activeSelf || b.gameObject.activeSelf);
+    }
+
+    [Fact]
     public void OutsidePlayModeByNameCallsSearchTheSceneAndRestartEveryTween()
     {
         var a = Make(Kind.uiScale);

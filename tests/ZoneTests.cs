@@ -91,10 +91,14 @@ public class ZoneTests : SceneTest
         Near(new Vector3(3, 11, 0), cube.transform.position);
         Assert.False(cube.activeSelf);
         Near(new Vector3(0, 0, 4), heap.transform.position);
+        cube.transform.position = new Vector3(5, 10, 0);
+        places.Save();
+        Near(new Vector3(5, 10, 0), places.carPos);
         places.endParkPos = places.startPointStockHeapPos = Vector3.zero;
-        cube.SetActive(true);
         places.Load();
         Assert.False(end.activeSelf || heap.gameObject.activeSelf);
+        places.Load();
+        Assert.False(heap.gameObject.activeSelf);
     }
 
     [Fact]

@@ -1073,11 +1073,13 @@ namespace milaTor.Widget
             }
             else
             {
-                for (int i = 0; i < totalTweenList.Count; i++)
+                // A copy, as a snap can turn a root off and so take a tween out of the list.
+                UITween[] tweens = totalTweenList.ToArray();
+                for (int i = 0; i < tweens.Length; i++)
                 {
-                    if (totalTweenList[i].tweenName == tweenId)
+                    if (tweens[i].tweenName == tweenId)
                     {
-                        totalTweenList[i].SetShow();
+                        tweens[i].SetShow();
                     }
                 }
             }
@@ -1182,11 +1184,13 @@ namespace milaTor.Widget
             }
             else
             {
-                for (int i = 0; i < totalTweenList.Count; i++)
+                // A copy, as a snap can turn a root off and so take a tween out of the list.
+                UITween[] tweens = totalTweenList.ToArray();
+                for (int i = 0; i < tweens.Length; i++)
                 {
-                    if (totalTweenList[i].tweenName == tweenId)
+                    if (tweens[i].tweenName == tweenId)
                     {
-                        totalTweenList[i].SetHide();
+                        tweens[i].SetHide();
                     }
                 }
             }
