@@ -52,7 +52,7 @@ public class OiShowlPanel : MonoBehaviour {
 	public void OnBuyOil (){		
 		// Ignoring time scale lets the panel open even while the game is paused.
 		DOVirtual.DelayedCall(0.1f, delegate {
-			GameObject addOilPanel = (GameObject)Instantiate(Resources.Load("OilAddCanvas"));
+			Instantiate(Resources.Load("OilAddCanvas"));
 
 				 
 		}, true);

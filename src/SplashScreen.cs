@@ -15,7 +15,7 @@ public class SplashScreen : MonoBehaviour {
     void Start()
     {
         ShowLogo(ChangeScene);
-        Invoke("Load_Scene", (float)0.5);
+        Invoke("Load_Scene", 0.5f);
     }
 
     public void ShowLogo(Action _callBack = null)

@@ -146,7 +146,7 @@ public class TransmissionControl : MonoBehaviour
                     needGoods = false;
                     // The int overload of Random.Range excludes its upper bound, so indices are 0
                     // to 6. GoodTriger.goods needs at least 7 entries.
-                    movingGameObject = GameObject.Instantiate(GameObject.Find("GoodTriger").GetComponent<GoodTriger>().goods[Random.Range(0,7)].gameObject) as GameObject ;
+                    movingGameObject = GameObject.Instantiate(GameObject.Find("GoodTriger").GetComponent<GoodTriger>().goods[Random.Range(0,7)].gameObject);
                     //新建的物体位置让在配置的开始位置
                     if (transform.FindChild("StartPoint"))
                     {
