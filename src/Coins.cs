@@ -13,7 +13,7 @@ public class Coins : MonoBehaviour {
     }
 
 	void FreashCoins(){
-        text.text = string.Empty + Main.Sington().GetUserData().money;
+        text.text = Main.Sington().GetUserData().money.ToString();
     }
 
     public void OnShop(){

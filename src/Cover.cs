@@ -94,7 +94,7 @@ public class Cover : ZallalinComponent {
         bool show = !ModeInfo.GetSington().UnlockFreeMode();
         lockFressModeButton.SetActive(show);
         nomalFreeModeButton.SetActive(!show);
-        freeModeFriceText.text = freeModePrice.ToString();
+        freeModeFriceText.text = freeModePrice;
     }
     public void ToggleSocial()
     {

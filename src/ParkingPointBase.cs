@@ -20,7 +20,7 @@ public class ParkingPointBase : MonoBehaviour
     /// </summary>
     public void Awake()
     {
-        this.mTransform = this.gameObject.transform;
+        this.mTransform = this.transform;
     }
 
     public void Start()

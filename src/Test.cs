@@ -22,7 +22,7 @@ public class Test : MonoBehaviour {
 		{
 			if (currentBeltMaterialOffset.y <= -1)
 			{
-				currentBeltMaterialOffset.y = 0;;
+				currentBeltMaterialOffset.y = 0;
 			}
 		}
 		else

@@ -160,7 +160,7 @@ public class TransmissionControl : MonoBehaviour
                     movingGameObject.transform.parent = null;
                     // OnCollisionExit recognises the item by this name. It renames the item to
                     // "Good" afterwards so the item is not matched again.
-                    movingGameObject.gameObject.name = goodsName;
+                    movingGameObject.name = goodsName;
 
                     //时间
                     objectIndex++;
@@ -209,8 +209,7 @@ public class TransmissionControl : MonoBehaviour
             {
                 movingGameObject.GetComponent<Rigidbody>().freezeRotation = false;
                 movingGameObject.transform.parent = null;
-                PhysicMaterial newMat = new PhysicMaterial();
-                movingGameObject.GetComponent<Collider>().material = newMat;
+                movingGameObject.GetComponent<Collider>().material = new PhysicMaterial();
                 movingGameObject.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.None;
                 movingGameObject.name = "Good";
                 movingGameObject.GetComponent<Rigidbody>().velocity = Vector3.zero;

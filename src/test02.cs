@@ -6,7 +6,7 @@ public class Test02 : MonoBehaviour {
 	void Start () 
 	{
 		// Logs an unsigned angle from 0 to 180 degrees between the two forward axes.
-		Debug.Log(Vector3.Angle(transform.gameObject.transform.forward,obj.forward));
+		Debug.Log(Vector3.Angle(transform.forward,obj.forward));
 	}
 	
 	// Update is called once per frame
