@@ -179,8 +179,8 @@ public class Cover : ZallalinComponent {
             }
         }
     }
-    public void ToggleShowpanel(bool flag = true){
-        if(flag)
+    public void ToggleShowpanel(bool show = true){
+        if(show)
         {
             AnalyticsEvent.LogItemShowEvent("Unlock Mode panel");
             UITween.ShowTween("ModelPanel");

@@ -27,12 +27,12 @@ public class SplashScreen : MonoBehaviour {
             Sequence currentSequence = DOTween.Sequence();
 
             // Each entry gets its own copy of the template, and the copies play one after another.
-            Image isShowObj = CopyObj(splashImage.gameObject, splashImage.transform.parent).GetComponent<Image>();
-            isShowObj.sprite = splashAnims[i].splashSprite;
-            isShowObj.color = Color.clear;
+            Image showImage = CopyObj(splashImage.gameObject, splashImage.transform.parent).GetComponent<Image>();
+            showImage.sprite = splashAnims[i].splashSprite;
+            showImage.color = Color.clear;
 
-            Tween showObjTween = isShowObj.DOColor(Color.white, splashAnims[i].showDuration);
-            Tween hideObjTween = isShowObj.DOColor(Color.clear, splashAnims[i].hideDuration);
+            Tween showObjTween = showImage.DOColor(Color.white, splashAnims[i].showDuration);
+            Tween hideObjTween = showImage.DOColor(Color.clear, splashAnims[i].hideDuration);
 
             currentSequence.Append(showObjTween);
             currentSequence.AppendInterval(splashAnims[i].keepDuration);

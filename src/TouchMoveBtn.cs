@@ -4,7 +4,7 @@ using UnityEngine.EventSystems;
 public class TouchMoveBtn : MonoBehaviour,IPointerDownHandler
 {
     Vector3 lastTouchPos;
-    bool flag;
+    bool touchHeldStill;
 		
     public void OnPointerDown(PointerEventData eventData)
     {
@@ -20,27 +20,27 @@ public class TouchMoveBtn : MonoBehaviour,IPointerDownHandler
 		if (Input.GetMouseButtonDown(0))
 		{
 			lastTouchPos = Input.mousePosition;
-			flag = true;
+			touchHeldStill = true;
 		}
-		if (flag)
+		if (touchHeldStill)
 		{
 			Vector3 positionDif = lastTouchPos - Input.mousePosition;
 
-			// flag clears once the pointer moves more than 2 pixels horizontally from the press
-			// point, or when the button is released.
+			// touchHeldStill clears once the pointer moves more than 2 pixels horizontally from the
+			// press point, or when the button is released.
 			if (positionDif.x > 2)
 			{
-				flag = false ;
+				touchHeldStill = false ;
 			}
 			
 			else if (positionDif.x < -2)
 			{
-				flag = false ;
+				touchHeldStill = false ;
 			}
 		}
 		if (Input.GetMouseButtonUp(0))
 		{
-			flag = false;
+			touchHeldStill = false;
 		}
     }
 }
